@@ -1,0 +1,17 @@
+namespace AlroVel.Revit.Extentions.Common.Controls.SortMarkClasses.Controllers;
+
+public class SortMarkViewItem {
+    public string CurrentMark { get; set; }
+    public string NewMark { get; set; }
+    public string SortMarkId { get; set; }
+    public string LastSortMarkId { get; set; }
+    public string CalculatedSortMarkId { get; set; }
+    public string LastCalculatedSortMarkId { get; set; }
+
+    /// <summary>
+    /// Labels call the calculated values "Index", unlike the property names; null values print as
+    /// empty text.
+    /// </summary>
+    public override string ToString() =>
+        $"CurrentMark : {CurrentMark}, New Mark : {NewMark}, Sort Mark Id : {SortMarkId}, Last Sort Mark Id : {LastSortMarkId}, Calculated Index : {CalculatedSortMarkId}, Last Calculated Index : {LastCalculatedSortMarkId}";
+}

@@ -1,0 +1,56 @@
+using Autodesk.Revit.DB;
+
+namespace AlroVel.Revit.Extentions.Forms
+{
+    /// <summary>
+    /// Snapshot of one picked element: its id, insertion point, host, facing and hand directions,
+    /// and rotation. The fields are plain mutable storage with no checks, so a caller can overwrite
+    /// any of them after construction.
+    /// </summary>
+    public class SelectedElementsInfo
+    {
+        private ElementId _id;
+        private XYZ? _insertionPoint;
+        private Element? _host;
+        private XYZ? _facingOrientation;
+        private XYZ? _handOrientation;
+        private double _rotation;
+
+        public XYZ? HandOrientation { get => _handOrientation; set => _handOrientation = value; }
+        public XYZ? FacingOrientation { get => _facingOrientation; set => _facingOrientation = value; }
+        public double Rotation { get => _rotation; set => _rotation = value; }
+        public Element? Host { get => _host; set => _host = value; }
+
+        /// <summary>
+        /// Facing and hand orientations stay null and Rotation stays 0 here, so readers must not
+        /// treat a zero rotation as measured.
+        /// </summary>
+        public SelectedElementsInfo(ElementId id, XYZ insertionPoint, Element host)
+        {
+            _id = id;
+            _insertionPoint = insertionPoint;
+            _host = host;
+        }
+        public SelectedElementsInfo(ElementId id, XYZ insertionPoint, Element host, XYZ facing, double rotation, XYZ handOrientation)
+        {
+            _id = id;
+            _insertionPoint = insertionPoint;
+            _host = host;
+            _facingOrientation = facing;
+            _rotation = rotation;
+            _handOrientation = handOrientation;
+        }
+
+        public XYZ? InsertionPoint
+        {
+            get => _insertionPoint;
+            set => _insertionPoint = value;
+        }
+
+        public ElementId Id
+        {
+            get => _id;
+            set => _id = value;
+        }
+    }
+}
