@@ -1,4 +1,3 @@
-using AlroVel.GlobalConstants;
 using Autodesk.Revit.DB;
 using System.Collections.Generic;
 

@@ -24,7 +24,6 @@ using AlroVel.SmartBrowser.DAL.BrowserSettingsRepository;
 using AlroVel.SmartBrowser.DAL.LibraryReaders.Cloud;
 using AlroVel.SmartBrowser.DAL.XmlLibraryReaders;
 using AlroVel.SmartBrowser.Models;
-using AlroVel.SmartBrowser.Models.Interfaces;
 using AlroVel.SmartBrowser.Mui;
 using AlroVel.Utilities;
 using Autodesk.Revit.Attributes;

@@ -1,5 +1,6 @@
 using AlroVel.SmartBrowser.Models.BrowserSettings;
 using AlroVel.SmartBrowser.UI.ViewModels.OptionsViewModel;
+using System.Windows;
 using System.Windows.Controls;
 
 namespace AlroVel.SmartBrowser.UI.Views.OptionsView

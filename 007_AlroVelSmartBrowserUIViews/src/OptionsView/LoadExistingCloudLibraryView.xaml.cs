@@ -1,6 +1,4 @@
-using AlroVel.SmartBrowser.Common.Extensions;
 using AlroVel.SmartBrowser.UI.ViewModels.OptionsViewModel;
-using AlroVel.Wpf.Controls.Behaviors;
 using System.Windows.Controls;
 
 namespace AlroVel.SmartBrowser.UI.Views.OptionsView;

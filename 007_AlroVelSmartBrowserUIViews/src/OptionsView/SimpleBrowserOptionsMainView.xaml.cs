@@ -1,4 +1,3 @@
-using AlroVel.SmartBrowser.Common.Extensions;
 using AlroVel.SmartBrowser.UI.ViewModels.OptionsViewModel;
 using System.Windows;
 
@@ -24,7 +23,7 @@ public partial class SimpleBrowserOptionsMainView : Window
         // Switches to manual sizing after the first layout, so later content changes no longer
         // resize the window. Unsubscribing keeps ViewLoaded to a single call.
         SizeToContent = SizeToContent.Manual;
-          (DataContext as Wpf.Extensions.Base.ViewModelBase)?.ViewLoaded();
+          (DataContext as AlroVel.Wpf.Extensions.Base.ViewModelBase)?.ViewLoaded();
 
         Loaded -= OptionsMainView_Loaded;
     }
@@ -33,8 +32,8 @@ public partial class SimpleBrowserOptionsMainView : Window
     {
         // DialogResult can only be set when the window was shown with ShowDialog.
         DialogResult = b;
-        if (DataContext is Wpf.Extensions.Base.ViewModelBase viewModel)
-            (viewModel as Wpf.Extensions.Base.ViewModelBase).Close -= CloseView;
+        if (DataContext is AlroVel.Wpf.Extensions.Base.ViewModelBase viewModel)
+            (viewModel as AlroVel.Wpf.Extensions.Base.ViewModelBase).Close -= CloseView;
 
         // Closed is detached here because the view model handler is already unhooked above.
         Closed -= OptionsMainView_Closed;
@@ -43,7 +42,7 @@ public partial class SimpleBrowserOptionsMainView : Window
 
     void OptionsMainView_Closed(object sender, EventArgs e)
     {
-        if (DataContext is Wpf.Extensions.Base.ViewModelBase viewModel)
-            (viewModel as Wpf.Extensions.Base.ViewModelBase).Close -= CloseView;
+        if (DataContext is AlroVel.Wpf.Extensions.Base.ViewModelBase viewModel)
+            (viewModel as AlroVel.Wpf.Extensions.Base.ViewModelBase).Close -= CloseView;
     }
 }

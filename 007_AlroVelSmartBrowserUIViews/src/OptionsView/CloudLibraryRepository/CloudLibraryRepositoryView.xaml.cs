@@ -12,6 +12,7 @@ namespace AlroVel.SmartBrowser.UI.Views.OptionsView.CloudLibraryRepository
         /// </summary>
         public CloudLibraryRepositoryView()
         {
+            // Assigns the public comboBoxLibraryCloudName field, which stays null before this call.
             InitializeComponent();
         }
 

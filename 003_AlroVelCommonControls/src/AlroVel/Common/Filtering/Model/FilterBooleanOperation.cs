@@ -1,0 +1,8 @@
+namespace AlroVel.Common.Filtering.Model
+{
+    public enum FilterBooleanOperation
+    {
+        And,
+        Or
+    }
+}

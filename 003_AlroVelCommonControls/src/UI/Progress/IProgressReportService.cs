@@ -1,0 +1,6 @@
+namespace AlroVel.CommonControls.UI.Progress
+{
+    public interface IProgressReportService
+    {
+    }
+}

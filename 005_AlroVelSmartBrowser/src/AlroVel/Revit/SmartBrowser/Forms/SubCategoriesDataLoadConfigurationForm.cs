@@ -1,0 +1,56 @@
+using System.Drawing;
+using System.Windows.Forms;
+using AlroVel.Revit.SmartBrowser.LocalSettings;
+using AlroVel.SmartBrowser.Mui;
+using Autodesk.Revit.DB;
+
+namespace AlroVel.Revit.SmartBrowser.Forms
+{
+    /// <summary>
+    /// Subcategories grouped by category, each with a check box; the checked keys are read after OK.
+    /// </summary>
+    public class SubCategoriesDataLoadConfigurationForm : Form
+    {
+        private readonly TreeView _tree;
+
+        public SubCategoriesDataLoadConfigurationForm(IEnumerable<Category> categories, ICollection<string> checkedKeys)
+        {
+            Name = "SubCategoriesDataLoadConfigurationForm";
+            Text = SmartBrowserMui.GetString("titleSubCategoriesDataLoad", "Subcategories data load configuration");
+            Size = new Size(400, 560);
+            StartPosition = FormStartPosition.CenterScreen;
+
+            _tree = new TreeView { Name = "treeViewSubCategories", Dock = DockStyle.Fill, CheckBoxes = true };
+            foreach (var category in categories)
+            {
+                var categoryNode = _tree.Nodes.Add(category.Name);
+                foreach (var subCategory in category.SubCategories.Cast<Category>().OrderBy(c => c.Name))
+                {
+                    var key = SubCategoriesDataLoadSettings.Key(category.Name, subCategory.Name);
+                    categoryNode.Nodes.Add(new TreeNode(subCategory.Name) { Tag = key, Checked = checkedKeys.Contains(key) });
+                }
+                categoryNode.Expand();
+            }
+
+            var buttonOk = new Button { Name = "buttonOk", Text = SmartBrowserMui.GetString("buttonOk", "OK"), DialogResult = DialogResult.OK, Dock = DockStyle.Right };
+            var buttonCancel = new Button { Name = "buttonCancel", Text = SmartBrowserMui.GetString("buttonCancel", "Cancel"), DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
+            var buttons = new Panel { Dock = DockStyle.Bottom, Height = 30 };
+            buttons.Controls.Add(buttonOk);
+            buttons.Controls.Add(buttonCancel);
+            AcceptButton = buttonOk;
+            CancelButton = buttonCancel;
+
+            Controls.Add(_tree);
+            Controls.Add(buttons);
+        }
+
+        /// <summary>
+        /// Keys of all subcategories listed, checked or not.
+        /// </summary>
+        public IEnumerable<string> ListedKeys => SubCategoryNodes.Select(n => (string)n.Tag);
+
+        public IEnumerable<string> CheckedKeys => SubCategoryNodes.Where(n => n.Checked).Select(n => (string)n.Tag);
+
+        private IEnumerable<TreeNode> SubCategoryNodes => _tree.Nodes.Cast<TreeNode>().SelectMany(c => c.Nodes.Cast<TreeNode>());
+    }
+}

@@ -1,0 +1,6 @@
+namespace AlroVel.SmartBrowser.BusinessLogic.FamiliesRenumbering
+{
+    public class ElementAndCalculatedNumber<T>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace AlroVel.SmartBrowser.Models.BrowserSettings
+{
+    public class BrowserLibrariesConfiguration
+    {
+        public List<LibraryLocation> AvailableLibraries { get; set; } = new List<LibraryLocation>();
+        public string ActiveLibraryID { get; set; }
+    }
+}

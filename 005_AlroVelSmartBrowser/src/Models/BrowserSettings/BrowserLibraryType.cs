@@ -1,0 +1,8 @@
+namespace AlroVel.SmartBrowser.Models.BrowserSettings
+{
+    public enum BrowserLibraryType
+    {
+        Local,
+        Company
+    }
+}

@@ -1,0 +1,10 @@
+namespace AlroVel.SmartBrowser.Models.BrowserSettings
+{
+    public enum LibraryStorageType
+    {
+        LocalXml,
+        SelveRelCloud,
+        WorksharedRevit,
+        CompanyCloud
+    }
+}

@@ -1,0 +1,8 @@
+namespace AlroVel.Wpf.Styles
+{
+    public enum ThemeType
+    {
+        Light,
+        Dark
+    }
+}

@@ -1,0 +1,6 @@
+namespace AlroVel.GeometryAnalyzer.GeometryParsers.BeamParsers.Interfaces
+{
+    public interface IParsedElement
+    {
+    }
+}

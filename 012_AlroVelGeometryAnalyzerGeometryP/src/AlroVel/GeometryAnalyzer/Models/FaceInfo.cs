@@ -1,0 +1,6 @@
+namespace AlroVel.GeometryAnalyzer.Models
+{
+    public class FaceInfo
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace AlroVel.Revit.ExcelReader.Utils
+{
+    public interface IArgument<T>
+    {
+        T Value { get; }
+    }
+}

@@ -1,0 +1,86 @@
+// Stand-ins for the outside services: analytics (records events locally, no network), sign-in
+// (knows no signed-in user unless a test's own call sets one) and the cloud library reader
+// (reaches no server: it has no workspaces).
+using Autodesk.Revit.UI;
+
+namespace AlroVel.DataAnalytics.GoogleAnalytics
+{
+    public static class Ga4Helper
+    {
+        public static List<string> RecordedEvents { get; } = new List<string>();
+
+        public static void SendSuccessEventToGa(string name, string label = null) =>
+            RecordedEvents.Add("success " + name + (label == null ? "" : " " + label));
+
+        public static void SendFailedEventToGa(string name) => RecordedEvents.Add("failed " + name);
+    }
+}
+
+namespace AlroVel.Common.Authorization
+{
+    public interface IPermission
+    {
+        string Name { get; }
+    }
+
+    public class IdentityManager
+    {
+        public class Permission : IPermission
+        {
+            public string Name { get; set; }
+        }
+
+        private static readonly HashSet<string> _granted = new HashSet<string>();
+
+        public static object SignedInUser { get; private set; }
+
+        public static void SignIn(object user, params string[] permissions)
+        {
+            SignedInUser = user;
+            _granted.Clear();
+            _granted.UnionWith(permissions);
+        }
+
+        public static void SignOut() => SignIn(null);
+
+        public static bool Holds(IPermission permission) =>
+            SignedInUser != null && permission != null && _granted.Contains(permission.Name);
+    }
+
+    public static class UIApplicationAuthorizationExtensions
+    {
+        /// <summary>
+        /// True when the signed-in user is of type TUser and holds the permission.
+        /// </summary>
+        public static bool CanHandle<TUser>(this UIApplication uiApp, IPermission permission) =>
+            IdentityManager.SignedInUser is TUser && IdentityManager.Holds(permission);
+    }
+}
+
+namespace AlroVel.SmartBrowser.DAL.LibraryReaders.Cloud
+{
+    public class CloudLibraryInfo
+    {
+        public string Id { get; set; }
+        public string Name { get; set; }
+        public string WorkspaceId { get; set; }
+    }
+
+    public class CloudReader
+    {
+        /// <summary>The libraries of the cloud account; this stand-in reaches no server, so none.</summary>
+        private readonly List<CloudLibraryInfo> _accountLibraries = new List<CloudLibraryInfo>();
+
+        public List<string> WorkspaceIds { get; } = new List<string>();
+
+        public CloudReader SetWorkspaceIdsToFilter(params string[] ids)
+        {
+            WorkspaceIds.Clear();
+            WorkspaceIds.AddRange(ids);
+            return this;
+        }
+
+        public List<CloudLibraryInfo> GetLibraries() =>
+            _accountLibraries.Where(l => WorkspaceIds.Count == 0 || WorkspaceIds.Contains(l.WorkspaceId)).ToList();
+    }
+}
