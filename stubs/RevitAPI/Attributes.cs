@@ -3,30 +3,29 @@ using System.Runtime.CompilerServices;
 
 [assembly: InternalsVisibleTo("RevitHost")]
 
-namespace Autodesk.Revit.Attributes
+namespace Autodesk.Revit.Attributes;
+
+public enum TransactionMode { Manual, ReadOnly }
+public enum RegenerationOption { Manual }
+public enum JournalingMode { NoCommandData }
+
+[AttributeUsage(AttributeTargets.Class)]
+public class TransactionAttribute : Attribute
 {
-    public enum TransactionMode { Automatic, Manual, ReadOnly }
-    public enum RegenerationOption { Automatic, Manual }
-    public enum JournalingMode { UsingCommandData, NoCommandData }
+    public TransactionAttribute(TransactionMode mode) => Mode = mode;
+    public TransactionMode Mode { get; }
+}
 
-    [AttributeUsage(AttributeTargets.Class, Inherited = false)]
-    public class TransactionAttribute : Attribute
-    {
-        public TransactionAttribute(TransactionMode mode) { Mode = mode; }
-        public TransactionMode Mode { get; }
-    }
+[AttributeUsage(AttributeTargets.Class)]
+public class RegenerationAttribute : Attribute
+{
+    public RegenerationAttribute(RegenerationOption option) => Option = option;
+    public RegenerationOption Option { get; }
+}
 
-    [AttributeUsage(AttributeTargets.Class, Inherited = false)]
-    public class RegenerationAttribute : Attribute
-    {
-        public RegenerationAttribute(RegenerationOption option) { Option = option; }
-        public RegenerationOption Option { get; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class, Inherited = false)]
-    public class JournalingAttribute : Attribute
-    {
-        public JournalingAttribute(JournalingMode mode) { Mode = mode; }
-        public JournalingMode Mode { get; }
-    }
+[AttributeUsage(AttributeTargets.Class)]
+public class JournalingAttribute : Attribute
+{
+    public JournalingAttribute(JournalingMode mode) => Mode = mode;
+    public JournalingMode Mode { get; }
 }

@@ -11,7 +11,6 @@ using Xunit;
 namespace AlroVel.SmartBrowser.Tests
 {
     /// <summary>A fresh settings folder and the edition put back after each test.</summary>
-    [Collection("SettingsFolder")]
     public class LibraryConfigurationTests : IDisposable
     {
         private readonly string _oldFolder = SettingsFolder.Path;

@@ -12,7 +12,6 @@ using Xunit;
 
 namespace AlroVel.SmartBrowser.Tests
 {
-    [Collection("SettingsFolder")]
     public class UpdateFamiliesFromLibraryTests : IDisposable
     {
         private readonly string _oldFolder = SettingsFolder.Path;
