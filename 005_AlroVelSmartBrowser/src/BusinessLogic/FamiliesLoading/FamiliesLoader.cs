@@ -1,3 +1,4 @@
+using AlroVel.Revit.SmartBrowser.ExternalCommands;
 using AlroVel.SmartBrowser.UI.ViewModels.Browser.HelperViewModels;
 using Autodesk.Revit.DB;
 
@@ -28,28 +29,12 @@ namespace AlroVel.SmartBrowser.BusinessLogic.FamiliesLoading
                 transaction.Start();
                 foreach (var path in paths)
                 {
-                    if (document.LoadFamily(path, new OverwriteFamilyLoadOptions(), out var family) && family != null)
+                    if (document.LoadFamily(path, new ExternalCommandUpdateFamiliesFromModifyForm.OverwriteFamilyLoadOptions(), out var family) && family != null)
                         loaded.Add(family);
                 }
                 transaction.Commit();
             }
             return loaded;
-        }
-
-        private class OverwriteFamilyLoadOptions : IFamilyLoadOptions
-        {
-            public bool OnFamilyFound(bool familyInUse, out bool overwriteParameterValues)
-            {
-                overwriteParameterValues = true;
-                return true;
-            }
-
-            public bool OnSharedFamilyFound(Family sharedFamily, bool familyInUse, out FamilySource source, out bool overwriteParameterValues)
-            {
-                source = FamilySource.Family;
-                overwriteParameterValues = true;
-                return true;
-            }
         }
     }
 }
