@@ -43,14 +43,17 @@ internal static class Program
         foreach (var app in applications)
             Console.WriteLine("OnStartup " + app.GetType().FullName + ": " + app.OnStartup(controlled));
 
+        // Commands are pressed while modeless forms stay open, as a user would; then the message
+        // loop runs until the last form is closed.
         foreach (var name in args.Skip(2))
         {
             Press(uiApp, name, assemblies);
-            while (WinForms.Application.OpenForms.Count > 0)
-            {
-                WinForms.Application.DoEvents();
-                Thread.Sleep(20);
-            }
+            WinForms.Application.DoEvents();
+        }
+        while (WinForms.Application.OpenForms.Count > 0)
+        {
+            WinForms.Application.DoEvents();
+            Thread.Sleep(20);
         }
 
         if (doc.IsValidObject)
