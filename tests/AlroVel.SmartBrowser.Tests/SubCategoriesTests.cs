@@ -8,7 +8,7 @@ using Xunit;
 
 namespace AlroVel.SmartBrowser.Tests
 {
-    /// <summary>Answers the first modal form that the run opens on this thread.</summary>
+    /// <summary>Answers the first modal form that the run opens.</summary>
     internal static class FormDriver
     {
         public static T Run<T>(Func<T> run, Action<Form> answer)
@@ -17,7 +17,7 @@ namespace AlroVel.SmartBrowser.Tests
             {
                 timer.Tick += (s, e) =>
                 {
-                    var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !f.InvokeRequired);
+                    var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
                     if (form == null) return;
                     timer.Stop();
                     answer(form);
