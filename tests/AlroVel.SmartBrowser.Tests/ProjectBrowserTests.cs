@@ -42,6 +42,7 @@ namespace AlroVel.SmartBrowser.Tests
             var form = Application.OpenForms["MCategoryBrowserForm"];
             try
             {
+                Assert.Equal("Project Family Browser", form.Text);
                 Assert.Equal(2, ((TreeView)form.Controls.Find("treeViewFamilies", true)[0]).Nodes.Count);
                 Assert.Equal(Result.Cancelled, new cProjectBrowser().Start(_uiApp));
             }

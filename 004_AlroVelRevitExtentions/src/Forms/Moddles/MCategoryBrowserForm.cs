@@ -13,7 +13,6 @@ namespace AlroVel.Revit.Extentions.Forms.Moddles
         public MCategoryBrowserForm(IEnumerable<TreeNode> nodes)
         {
             Name = "MCategoryBrowserForm";
-            Text = SmartBrowserMui.GetString("titleProjectFamilyBrowser", "Project Family Browser");
             Size = new Size(360, 600);
             StartPosition = FormStartPosition.CenterScreen;
 
@@ -24,6 +23,7 @@ namespace AlroVel.Revit.Extentions.Forms.Moddles
 
             Controls.Add(tree);
             Controls.Add(preview);
+            SmartBrowserMui.SetControlsText(this);
         }
     }
 }

@@ -16,7 +16,6 @@ namespace AlroVel.Revit.SmartBrowser.Forms
         public SubCategoriesDataLoadConfigurationForm(IEnumerable<Category> categories, ICollection<string> checkedKeys)
         {
             Name = "SubCategoriesDataLoadConfigurationForm";
-            Text = SmartBrowserMui.GetString("titleSubCategoriesDataLoad", "Subcategories data load configuration");
             Size = new Size(400, 560);
             StartPosition = FormStartPosition.CenterScreen;
 
@@ -32,8 +31,8 @@ namespace AlroVel.Revit.SmartBrowser.Forms
                 categoryNode.Expand();
             }
 
-            var buttonOk = new Button { Name = "buttonOk", Text = SmartBrowserMui.GetString("buttonOk", "OK"), DialogResult = DialogResult.OK, Dock = DockStyle.Right };
-            var buttonCancel = new Button { Name = "buttonCancel", Text = SmartBrowserMui.GetString("buttonCancel", "Cancel"), DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
+            var buttonOk = new Button { Name = "buttonOk", DialogResult = DialogResult.OK, Dock = DockStyle.Right };
+            var buttonCancel = new Button { Name = "buttonCancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
             var buttons = new Panel { Dock = DockStyle.Bottom, Height = 30 };
             buttons.Controls.Add(buttonOk);
             buttons.Controls.Add(buttonCancel);
@@ -42,6 +41,7 @@ namespace AlroVel.Revit.SmartBrowser.Forms
 
             Controls.Add(_tree);
             Controls.Add(buttons);
+            SmartBrowserMui.SetControlsText(this);
         }
 
         /// <summary>
