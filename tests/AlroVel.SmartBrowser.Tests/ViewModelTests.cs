@@ -64,13 +64,12 @@ namespace AlroVel.SmartBrowser.Tests
                 Family("Mid", "Doors", FileOf("Mid", 2048)), Family("Gone", "Doors", Path.Combine(folder, "Gone.rfa")),
             });
 
-            Assert.Equal(4, analysis.FamiliesCount);
             Assert.Equal(new[] { "Doors", "Windows" }, analysis.FamiliesPerCategory.Select(c => c.CategoryName));
             Assert.Equal(new[] { 3, 1 }, analysis.FamiliesPerCategory.Select(c => c.Count));
             Assert.Equal(75.0, analysis.FamiliesPerCategory[0].Percent, 6);
             // A family whose file is missing has no size to rank.
             Assert.Equal(new[] { "Big", "Mid", "Small" }, analysis.LargestFamilies.Select(f => f.FamilyName));
-            Assert.Equal(2.0, analysis.LargestFamilies[1].Kilobytes, 6);
+            Assert.Equal(2048, analysis.LargestFamilies[1].Bytes);
 
             var many = Enumerable.Range(1, 12).Select(i => Family("F" + i, "Doors", FileOf("F" + i, i))).ToList();
             Assert.Equal(GraphicalAnalysisViewModel.LargestFamiliesCount, new GraphicalAnalysisViewModel(many).LargestFamilies.Count);

@@ -5,21 +5,12 @@ namespace AlroVel.Wpf.Extensions.Base
     /// </summary>
     public abstract class ViewModelBase : BindableBase
     {
-        /// <summary>
-        /// Raised by CloseView; the window subscribed to it closes with the given dialog result.
-        /// </summary>
         public event Action<bool>? Close;
 
-        /// <summary>
-        /// Called once by the view when it has been loaded.
-        /// </summary>
         public virtual void ViewLoaded()
         {
         }
 
-        /// <summary>
-        /// Asked by the view before it closes; false keeps it open.
-        /// </summary>
         public virtual bool CanClose(object? parameter)
         {
             return true;

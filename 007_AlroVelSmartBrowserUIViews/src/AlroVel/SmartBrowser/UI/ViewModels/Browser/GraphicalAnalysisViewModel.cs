@@ -16,24 +16,22 @@ namespace AlroVel.SmartBrowser.UI.ViewModels.Browser
         public GraphicalAnalysisViewModel(IEnumerable<oFamily> families)
         {
             var list = families.ToList();
-            FamiliesCount = list.Count;
             FamiliesPerCategory = list
                 .GroupBy(f => f.CategoryName ?? string.Empty)
-                .Select(g => new CategoryShare(g.Key, g.Count(), list.Count == 0 ? 0 : 100.0 * g.Count() / list.Count))
+                .Select(g => new CategoryShare { CategoryName = g.Key, Count = g.Count(), Percent = 100.0 * g.Count() / list.Count })
                 .OrderByDescending(c => c.Count)
                 .ThenBy(c => c.CategoryName)
                 .ToList();
             // A family whose file is missing has no size and is left out.
             LargestFamilies = list
                 .Where(f => !string.IsNullOrEmpty(f.Path) && File.Exists(f.Path))
-                .Select(f => new FamilySize(f.FamilyName, f.CategoryName, new FileInfo(f.Path).Length))
+                .Select(f => new FamilySize { FamilyName = f.FamilyName, CategoryName = f.CategoryName, Bytes = new FileInfo(f.Path).Length })
                 .OrderByDescending(f => f.Bytes)
                 .Take(LargestFamiliesCount)
                 .ToList();
             CloseCommand = new RelayCommand(_ => CloseView(true));
         }
 
-        public int FamiliesCount { get; }
         public List<CategoryShare> FamiliesPerCategory { get; }
         public List<FamilySize> LargestFamilies { get; }
         public ICommand CloseCommand { get; }
@@ -41,30 +39,15 @@ namespace AlroVel.SmartBrowser.UI.ViewModels.Browser
 
     public class CategoryShare
     {
-        public CategoryShare(string categoryName, int count, double percent)
-        {
-            CategoryName = categoryName;
-            Count = count;
-            Percent = percent;
-        }
-
-        public string CategoryName { get; }
-        public int Count { get; }
-        public double Percent { get; }
+        public string CategoryName { get; set; }
+        public int Count { get; set; }
+        public double Percent { get; set; }
     }
 
     public class FamilySize
     {
-        public FamilySize(string familyName, string categoryName, long bytes)
-        {
-            FamilyName = familyName;
-            CategoryName = categoryName;
-            Bytes = bytes;
-        }
-
-        public string FamilyName { get; }
-        public string CategoryName { get; }
-        public long Bytes { get; }
-        public double Kilobytes => Bytes / 1024.0;
+        public string FamilyName { get; set; }
+        public string CategoryName { get; set; }
+        public long Bytes { get; set; }
     }
 }

@@ -12,7 +12,6 @@ namespace AlroVel.SmartBrowser.UI.ViewModels.Browser.BrowserTreeOrganizer
         private List<FamilyCategoryNode> _categories = new List<FamilyCategoryNode>();
         private oFamily? _selectedFamily;
         private List<oTypeSelectionViewModel> _selectedFamilyTypes = new List<oTypeSelectionViewModel>();
-        private bool _tagsStaysOpen;
 
         public List<FamilyCategoryNode> Categories
         {
@@ -32,9 +31,6 @@ namespace AlroVel.SmartBrowser.UI.ViewModels.Browser.BrowserTreeOrganizer
             }
         }
 
-        /// <summary>
-        /// The chosen family's types, to be checked for loading.
-        /// </summary>
         public List<oTypeSelectionViewModel> SelectedFamilyTypes
         {
             get { return _selectedFamilyTypes; }
@@ -44,36 +40,27 @@ namespace AlroVel.SmartBrowser.UI.ViewModels.Browser.BrowserTreeOrganizer
         /// <summary>
         /// True while the mouse is over the tagging panel, which then stays open.
         /// </summary>
-        public bool TagsStaysOpen
-        {
-            get { return _tagsStaysOpen; }
-            private set { SetProperty(ref _tagsStaysOpen, value); }
-        }
+        public bool TagsStaysOpen { get; private set; }
 
         public void SetTagsStaysOpenValue(bool value)
         {
             TagsStaysOpen = value;
         }
 
-        public void Load(IEnumerable<oFamily> families)
-        {
-            Families = families.ToList();
-            SelectedFamily = null;
-            Categories = GroupByCategory(Families, this);
-        }
-
         /// <summary>
         /// One node per category name, sorted by name, each with its families sorted by name.
         /// Families with no category go under an empty name.
         /// </summary>
-        public static List<FamilyCategoryNode> GroupByCategory(IEnumerable<oFamily> families, FamiliesTreeViewModel? owner = null)
+        public void Load(IEnumerable<oFamily> families)
         {
-            return families
+            Families = families.ToList();
+            SelectedFamily = null;
+            Categories = Families
                 .GroupBy(f => f.CategoryName ?? string.Empty)
                 .OrderBy(g => g.Key, StringComparer.CurrentCultureIgnoreCase)
                 .Select(g => new FamilyCategoryNode(g.Key, g
                     .OrderBy(f => f.FamilyName, StringComparer.CurrentCultureIgnoreCase)
-                    .Select(f => new FamilyNode(f, owner))
+                    .Select(f => new FamilyNode(f, this))
                     .ToList()))
                 .ToList();
         }
@@ -96,10 +83,10 @@ namespace AlroVel.SmartBrowser.UI.ViewModels.Browser.BrowserTreeOrganizer
     /// </summary>
     public class FamilyNode : BindableBase
     {
-        private readonly FamiliesTreeViewModel? _owner;
+        private readonly FamiliesTreeViewModel _owner;
         private bool _isSelected;
 
-        public FamilyNode(oFamily family, FamiliesTreeViewModel? owner)
+        public FamilyNode(oFamily family, FamiliesTreeViewModel owner)
         {
             Family = family;
             _owner = owner;
@@ -113,7 +100,7 @@ namespace AlroVel.SmartBrowser.UI.ViewModels.Browser.BrowserTreeOrganizer
             get { return _isSelected; }
             set
             {
-                if (SetProperty(ref _isSelected, value) && value && _owner != null)
+                if (SetProperty(ref _isSelected, value) && value)
                     _owner.SelectedFamily = Family;
             }
         }
