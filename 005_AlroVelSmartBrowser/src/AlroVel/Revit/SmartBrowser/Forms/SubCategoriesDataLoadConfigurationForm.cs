@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using AlroVel.Revit.SmartBrowser.LocalSettings;
-using AlroVel.SmartBrowser.Mui;
 using Autodesk.Revit.DB;
 
 namespace AlroVel.Revit.SmartBrowser.Forms
@@ -31,17 +30,8 @@ namespace AlroVel.Revit.SmartBrowser.Forms
                 categoryNode.Expand();
             }
 
-            var buttonOk = new Button { Name = "buttonOk", DialogResult = DialogResult.OK, Dock = DockStyle.Right };
-            var buttonCancel = new Button { Name = "buttonCancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
-            var buttons = new Panel { Dock = DockStyle.Bottom, Height = 30 };
-            buttons.Controls.Add(buttonOk);
-            buttons.Controls.Add(buttonCancel);
-            AcceptButton = buttonOk;
-            CancelButton = buttonCancel;
-
             Controls.Add(_tree);
-            Controls.Add(buttons);
-            SmartBrowserMui.SetControlsText(this);
+            OkCancelButtons.AddTo(this);
         }
 
         /// <summary>
