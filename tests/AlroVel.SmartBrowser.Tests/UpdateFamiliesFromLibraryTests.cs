@@ -38,7 +38,7 @@ namespace AlroVel.SmartBrowser.Tests
                     "FamilyParameter|Width|Double|Type", "FamilyType|900", "FamilyValue|900|Width|1.2" });
             var libraryXml = Path.Combine(_folder, "library.xml");
             File.WriteAllText(libraryXml, "<Library>" + string.Concat(new[] { "Door", "Window" }.Select(n =>
-                $"<Family FamilyName=\"{n}\" Path=\"{Path.Combine(_folder, n + ".rfa")}\" CategoryName=\"Doors\"><Types><Type Name=\"900\" /></Types></Family>")) + "</Library>");
+                $"<Family FamilyName=\"{n}\" Path=\"{Path.Combine(_folder, n + ".rfa")}\" CategoryName=\"Doors\"><Types><Type Name=\"900\" /></Types><Tags><Tag>Interior</Tag></Tags></Family>")) + "</Library>");
             new LibrariesConfigFactory().Construct().Save(new BrowserLibrariesConfiguration
             {
                 ActiveLibraryID = "lib",
@@ -53,7 +53,7 @@ namespace AlroVel.SmartBrowser.Tests
                 if (Application.OpenForms["UpdateFamiliesFromLibraryForm"] is UpdateFamiliesFromLibraryForm form)
                 {
                     timer.Stop();
-                    listed.AddRange(form.CheckedFamilies.Select(f => f.FamilyName));
+                    listed.AddRange(form.CheckedFamilies.Select(f => f.FamilyName + ":" + string.Join(",", f.Tags)));
                     form.DialogResult = DialogResult.OK;
                 }
             };
@@ -62,7 +62,7 @@ namespace AlroVel.SmartBrowser.Tests
             Assert.Equal(Result.Succeeded, new cUpdateFamiliesFromLibrary().Start(uiApp));
 
             var doc = uiApp.ActiveUIDocument.Document;
-            Assert.Equal(new[] { "Door" }, listed);
+            Assert.Equal(new[] { "Door:Interior" }, listed);
             Assert.Equal(1.2, doc.GetElement(new ElementId(101)).LookupParameter("Width").AsDouble());
             Assert.Single(new FilteredElementCollector(doc).OfClass(typeof(Family)));
         }
