@@ -161,17 +161,26 @@ public class RibbonPanel
 /// Raise runs the handler at once with the current UIApplication (the host has no idle loop).
 public class ExternalEvent
 {
+    static readonly Queue<ExternalEvent> raised = new Queue<ExternalEvent>();
     readonly IExternalEventHandler handler;
     ExternalEvent(IExternalEventHandler handler) { this.handler = handler; }
 
     public static ExternalEvent Create(IExternalEventHandler handler) =>
         new ExternalEvent(handler ?? throw new ArgumentNullException(nameof(handler)));
 
+    /// The handler runs later, when the host is idle (RunRaised), never inside a command.
     public ExternalEventRequest Raise()
     {
         if (UIApplication.Current == null)
             return ExternalEventRequest.Denied;
-        handler.Execute(UIApplication.Current);
+        raised.Enqueue(this);
         return ExternalEventRequest.Accepted;
+    }
+
+    /// Called by the host runner when idle: answers each raised event.
+    internal static void RunRaised()
+    {
+        while (raised.Count > 0)
+            raised.Dequeue().handler.Execute(UIApplication.Current);
     }
 }

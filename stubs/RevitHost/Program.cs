@@ -44,15 +44,17 @@ internal static class Program
             Console.WriteLine("OnStartup " + app.GetType().FullName + ": " + app.OnStartup(controlled));
 
         // Commands are pressed while modeless forms stay open, as a user would; then the message
-        // loop runs until the last form is closed.
+        // loop runs until the last form is closed. Raised external events are answered when idle.
         foreach (var name in args.Skip(2))
         {
             Press(uiApp, name, assemblies);
             WinForms.Application.DoEvents();
+            ExternalEvent.RunRaised();
         }
         while (WinForms.Application.OpenForms.Count > 0)
         {
             WinForms.Application.DoEvents();
+            ExternalEvent.RunRaised();
             Thread.Sleep(20);
         }
 

@@ -139,10 +139,12 @@ namespace AlroVel.SmartBrowser.Tests
             tree.Categories[0].Families[0].IsSelected = true;
             tree.SelectedFamilyTypes[1].IsSelected = true;
 
+            // Made with the command's application, the executor loads at once: no external event is answered here.
             new ActionExecutor(uiApp).Run(app => FamiliesLoader.LoadChecked(app.ActiveUIDocument.Document, tree.SelectedFamilyTypes));
 
             var document = uiApp.ActiveUIDocument.Document;
             Assert.Equal(new[] { "Door" }, new FilteredElementCollector(document).OfClass(typeof(Autodesk.Revit.DB.Family)).Select(f => f.Name));
+            Assert.Equal(new[] { "1000" }, new FilteredElementCollector(document).OfClass(typeof(FamilySymbol)).Select(s => s.Name));
             Assert.Empty(FamiliesLoader.LoadChecked(document, new[] { new UI.ViewModels.Browser.HelperViewModels.oTypeSelectionViewModel(tree.Families[1].Types[0]) }));
         }
     }

@@ -42,8 +42,10 @@ namespace AlroVel.BimTreeCore.UI.QuickHide.Windows
                 return;
             }
 
-            // Created here, in the command, where the host allows an external event to be made.
-            _executor ??= new ActionExecutor(uiApp);
+            // Created here, in the command, where the host allows an external event to be made; made
+            // without the application, as the window stays open after the command and its actions
+            // wait for the host's external event.
+            _executor ??= new ActionExecutor(null);
             var document = uiApp.ActiveUIDocument.Document;
             var view = document.ActiveView;
             var items = QuickHideCategories.ForView(document, view);

@@ -5,32 +5,29 @@ using Autodesk.Revit.DB;
 namespace AlroVel.SmartBrowser.BusinessLogic.FamiliesLoading
 {
     /// <summary>
-    /// Loads the families of the checked library types into a document.
+    /// Loads the checked library types into a document.
     /// </summary>
     public static class FamiliesLoader
     {
         /// <summary>
-        /// Loads each family file of the checked types once, in one transaction; a family already
-        /// in the document is reloaded with the library's values. Returns the loaded families.
+        /// Loads each checked type by itself, in one transaction; a type already in the document is
+        /// reloaded with the library's values. Returns the families of the loaded types.
         /// </summary>
         public static List<Family> LoadChecked(Document document, IEnumerable<oTypeSelectionViewModel> types)
         {
-            var paths = types
-                .Where(t => t.IsSelected && !string.IsNullOrEmpty(t.FamilyPath))
-                .Select(t => t.FamilyPath!)
-                .Distinct(StringComparer.OrdinalIgnoreCase)
-                .ToList();
+            var selected = types.Where(t => t.IsSelected && !string.IsNullOrEmpty(t.FamilyPath)).ToList();
             var loaded = new List<Family>();
-            if (paths.Count == 0)
+            if (selected.Count == 0)
                 return loaded;
 
             using (var transaction = new Transaction(document, "Load families"))
             {
                 transaction.Start();
-                foreach (var path in paths)
+                foreach (var type in selected)
                 {
-                    if (document.LoadFamily(path, new ExternalCommandUpdateFamiliesFromModifyForm.OverwriteFamilyLoadOptions(), out var family) && family != null)
-                        loaded.Add(family);
+                    if (document.LoadFamilySymbol(type.FamilyPath!, type.Name!, new ExternalCommandUpdateFamiliesFromModifyForm.OverwriteFamilyLoadOptions(), out var symbol)
+                        && symbol != null && !loaded.Contains(symbol.Family))
+                        loaded.Add(symbol.Family);
                 }
                 transaction.Commit();
             }
