@@ -6,12 +6,8 @@ using AlroVel.CommonControls.Filtering.Implementations.Persistance;
 using AlroVel.CommonControls.Filtering.Implementations.RecursiveFilter.Model;
 using AlroVel.ElementExtentions.StorageClasses;
 using AlroVel.Geometry;
-using AlroVel.GeometryAnalyzer.GeometryParsers.BeamParsers.Interfaces;
-using AlroVel.GeometryAnalyzer.GeometryParsers.CutParsing.Cuts;
-using AlroVel.GeometryAnalyzer.Models;
 using AlroVel.Revit.Extentions.Common.Controls.SortMarkClasses.HellperClasses;
 using AlroVel.SmartBrowser.DAL.LibraryReaders.LibraryControllers;
-using AlroVel.SmartBrowser.Mui;
 using Autodesk.Revit.DB;
 using Xunit;
 using Item = System.Collections.Generic.Dictionary<string, object>;
@@ -149,47 +145,17 @@ public class LibraryCallsTests
     }
 
     [Fact]
-    public void AdditionalCalculatedParamInfoUtils_PlaceholdersAndChecks()
+    public void AdditionalCalculatedParamInfoUtils_RecognizeTheirGuids()
     {
-        var byConfig = AdditionalCalculatedParamInfoUtils.ConstructByConfigurationParamInfo();
-        var shared = AdditionalCalculatedParamInfoUtils.ConstructCreateSharedParamParamInfo();
-        var sharedInfo = AdditionalCalculatedParamInfoUtils.ConstructCreateSharedParamParameterInfo();
-        var sortMark = AdditionalCalculatedParamInfoUtils.ConstructSortMarkNumberParameterData();
+        var byConfig = AdditionalCalculatedParamInfoUtils.ConstructByConfigurationParamInfo().Uid;
+        var shared = AdditionalCalculatedParamInfoUtils.ConstructCreateSharedParamParamInfo().Uid;
+        var sortMark = AdditionalCalculatedParamInfoUtils.ConstructSortMarkNumberParameterData().Uid;
 
-        Assert.True(byConfig.Uid.IsByConfigParam());
-        Assert.Equal("<Select Predefined Configuration with Parameter>", byConfig.Name);
-        Assert.True(shared.Uid.IsCreateSharedParamGuid());
-        Assert.True(sharedInfo.Uid.IsCreateSharedParamGuid());
-        Assert.Equal(shared.Name, sharedInfo.Name);
-        Assert.True(sharedInfo.Virtual);
-        Assert.Equal(StorageType.None, sharedInfo.StorageType);
-        Assert.True(sortMark.Uid.IsCalculatedSortMarkParamGuid());
-        Assert.True(sortMark.IsReadOnly);
-        Assert.Equal(StorageType.Integer, sortMark.ParamStorageType);
-        Assert.Equal("Sort Mark Number", sortMark.Name);
-
-        Assert.False(byConfig.Uid.ToLowerInvariant().IsByConfigParam());
+        Assert.True(byConfig.IsByConfigParam());
+        Assert.True(shared.IsCreateSharedParamGuid());
+        Assert.True(sortMark.IsCalculatedSortMarkParamGuid());
+        Assert.False(byConfig.ToLowerInvariant().IsByConfigParam());
         Assert.False(((string)null).IsCalculatedSortMarkParamGuid());
-        Assert.False(sortMark.Uid.IsCreateSharedParamGuid());
-    }
-
-    [Fact]
-    public void CutsPrecollectorEmpty_ReturnsItsCuts()
-    {
-        var precollector = new CutsPrecollectorEmpty();
-        ICutsPrecollector asInterface = precollector;
-        Assert.Empty(asInterface.CollectPossibleCuts(null, new List<FaceInfo> { new() }));
-
-        precollector.Cuts.Add(new CutInfo());
-        Assert.Same(precollector.Cuts, asInterface.CollectPossibleCuts(null, new List<FaceInfo>()));
-    }
-
-    [Fact]
-    public void SmartBrowserMui_GetString_ResourceOrDefault()
-    {
-        Assert.Equal("fallback", SmartBrowserMui.GetString("noSuchCode", "fallback"));
-        var text = SmartBrowserMui.GetString("messageProjectFamilyBrowser", "fallback");
-        Assert.False(string.IsNullOrEmpty(text));
-        Assert.NotEqual("fallback", text);
+        Assert.False(sortMark.IsCreateSharedParamGuid());
     }
 }

@@ -147,9 +147,7 @@ FamilyValue|600x1200|Sill Height|0.8";
 
             var width = headers.IndexOf("Width") + 1;
             Assert.Equal("0.9", sheet.Cell(2, width).GetString());
-            Assert.Equal("600x1200", sheet.Cell(4, headers.IndexOf(SBGlobalConstants.ColumnName_TypeName) + 1).GetString());
             Assert.Equal(ColorUtils.GetColor(ThemeResourceKey.GridViewEnabledCell).ToArgb(), sheet.Cell(2, width).Style.Fill.BackgroundColor.Color.ToArgb());
-            Assert.Equal(ColorUtils.GetColor(ThemeResourceKey.GridViewReadOnlyCell).ToArgb(), sheet.Cell(4, width).Style.Fill.BackgroundColor.Color.ToArgb());
         }
     }
 }

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Windows.Forms;
-using AlroVel.Revit.SmartBrowser.ExternalCommands;
 using AlroVel.SmartBrowser.Commands;
 using Autodesk.Revit.UI;
 using Xunit;
@@ -25,17 +24,28 @@ namespace AlroVel.SmartBrowser.Tests
         bool Upgraded(string name) => Text(name).Contains("|" + _app.VersionNumber);
 
         [Fact]
-        public void UpgradeSavesTheFilesOfEachPatternAndReportsFailures()
+        public void UpgradeCommandsSaveTheFilesOfTheirPatternsAndReportFailures()
         {
-            var report = ExternalCommandUpgradeFamilies.UpgradeFolder(_app, _dir, "*.rfa");
-            Assert.True(Upgraded("a.rfa") && Upgraded("b.rfa"));
-            Assert.False(Upgraded("p.rvt") || Upgraded("t.rte") || Upgraded("notes.txt"));
-            Assert.StartsWith("2 of 3", report);
-            Assert.Contains("broken.rfa", report);
+            var uiApp = FamilyModel.Open(Path.Combine(_dir, "active.rvt"), "Document|Project|2023");
+            var console = Console.Out;
+            var report = new StringWriter();
+            Console.SetOut(report);
+            try
+            {
+                Assert.Equal(Result.Succeeded, FormDriver.Run(() => new cUpgradeFamilies().Start(uiApp), f => f.DialogResult = DialogResult.OK));
+                Assert.True(Upgraded("a.rfa") && Upgraded("b.rfa"));
+                Assert.False(Upgraded("p.rvt") || Upgraded("t.rte") || Upgraded("notes.txt"));
+                Assert.Contains("2 of 3", report.ToString());
+                Assert.Contains("broken.rfa", report.ToString());
 
-            ExternalCommandUpgradeFamilies.UpgradeFolder(_app, _dir, "*.rvt|*.rte");
-            Assert.True(Upgraded("p.rvt") && Upgraded("t.rte"));
-            Assert.False(Upgraded("notes.txt"));
+                Assert.Equal(Result.Succeeded, FormDriver.Run(() => new cUpgradeProjects().Start(uiApp), f => f.DialogResult = DialogResult.OK));
+                Assert.True(Upgraded("p.rvt") && Upgraded("t.rte"));
+                Assert.False(Upgraded("notes.txt"));
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
         }
 
         [Fact]

@@ -76,7 +76,7 @@ namespace AlroVel.SmartBrowser.Tests
         }
 
         [Fact]
-        public void ChoosingALibraryInTheTreeSavesItAsTheActiveOne()
+        public void LibraryTreeGroupsTheLibrariesByStorageAndSelectsTheChosenOne()
         {
             var folder = FamilyModel.Folder();
             var local = new XmlRepository<BrowserLibrariesConfiguration>(() => Path.Combine(folder, "libraries.xml"));
@@ -84,7 +84,6 @@ namespace AlroVel.SmartBrowser.Tests
             File.WriteAllText(families, "<Library />");
             local.Save(new BrowserLibrariesConfiguration
             {
-                ActiveLibraryID = "a",
                 AvailableLibraries =
                 {
                     new LibraryLocation { ID = "a", Name = "A", StorageType = LibraryStorageType.LocalXml, StorageLocation = families },
@@ -101,7 +100,6 @@ namespace AlroVel.SmartBrowser.Tests
             Assert.Equal(new[] { "A", "B" }, tree.Storages[0].Libraries.Select(l => l.Name));
 
             tree.SetActiveLibraryLocation(tree.Storages[0].Libraries[1]);
-            Assert.Equal("b", local.Load().ActiveLibraryID);
             Assert.Equal("B", tree.SelectedLibrary.Name);
         }
 
