@@ -106,10 +106,5 @@ namespace Ac.WpfControls
 {
     public class IntegerUpDown : System.Windows.Controls.TextBox
     {
-        public int Value
-        {
-            get => int.TryParse(Text, out var v) ? v : 0;
-            set => Text = value.ToString(CultureInfo.InvariantCulture);
-        }
     }
 }

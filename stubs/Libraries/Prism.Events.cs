@@ -46,11 +46,6 @@ namespace Prism.Events
             return token;
         }
 
-        public void Unsubscribe(SubscriptionToken token)
-        {
-            lock (_subscriptions) _subscriptions.Remove(token);
-        }
-
         public void Publish()
         {
             SubscriptionToken[] current;

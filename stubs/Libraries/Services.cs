@@ -63,24 +63,13 @@ namespace AlroVel.SmartBrowser.DAL.LibraryReaders.Cloud
     {
         public string Id { get; set; }
         public string Name { get; set; }
-        public string WorkspaceId { get; set; }
     }
 
+    /// <summary>This stand-in reaches no cloud account, so it reads no workspaces and no libraries.</summary>
     public class CloudReader
     {
-        /// <summary>The libraries of the cloud account; this stand-in reaches no server, so none.</summary>
-        private readonly List<CloudLibraryInfo> _accountLibraries = new List<CloudLibraryInfo>();
+        public CloudReader SetWorkspaceIdsToFilter(params string[] ids) => this;
 
-        public List<string> WorkspaceIds { get; } = new List<string>();
-
-        public CloudReader SetWorkspaceIdsToFilter(params string[] ids)
-        {
-            WorkspaceIds.Clear();
-            WorkspaceIds.AddRange(ids);
-            return this;
-        }
-
-        public List<CloudLibraryInfo> GetLibraries() =>
-            _accountLibraries.Where(l => WorkspaceIds.Count == 0 || WorkspaceIds.Contains(l.WorkspaceId)).ToList();
+        public List<CloudLibraryInfo> GetLibraries() => new List<CloudLibraryInfo>();
     }
 }

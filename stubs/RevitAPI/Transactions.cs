@@ -52,7 +52,6 @@ public class Transaction : IDisposable
         if (result == FailureProcessingResult.ProceedWithRollBack)
             return RollBack();
         document.openTransaction = null;
-        document.IsModified = true;
         return status = TransactionStatus.Committed;
     }
 

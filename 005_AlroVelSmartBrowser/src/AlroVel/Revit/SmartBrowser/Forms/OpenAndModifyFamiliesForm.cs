@@ -6,7 +6,6 @@ using AlroVel.Revit.SmartBrowser.Interfaces;
 using AlroVel.Revit.SmartBrowser.ModifyManager;
 using AlroVel.SmartBrowser.BusinessLogic.ModifyFamilies;
 using AlroVel.SmartBrowser.Models.FamilyLibrary;
-using AlroVel.SmartBrowser.Mui;
 using AlroVel.Wpf.Styles;
 using AlroVel.Wpf.Styles.Utilities;
 using Autodesk.Revit.DB;
@@ -42,7 +41,7 @@ namespace AlroVel.Revit.SmartBrowser.Forms
         {
             _application = application;
             Name = "OpenAndModifyFamiliesForm";
-            Text = SmartBrowserMui.GetString("titleOpenAndModifyFamilies", "Open and modify families");
+            Text = "Open and modify families";
             Size = new Size(900, 560);
             StartPosition = FormStartPosition.CenterScreen;
 
@@ -61,9 +60,9 @@ namespace AlroVel.Revit.SmartBrowser.Forms
             });
             _grid.DataBindingComplete += (s, e) => SetCellStates();
 
-            var buttonApply = new Button { Name = "buttonApply", Text = SmartBrowserMui.GetString("buttonApply", "Apply"), Dock = DockStyle.Right };
-            var buttonExport = new Button { Name = "buttonExport", Text = SmartBrowserMui.GetString("buttonExport", "Export"), Dock = DockStyle.Right };
-            var buttonClose = new Button { Name = "buttonClose", Text = SmartBrowserMui.GetString("buttonClose", "Close"), DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
+            var buttonApply = new Button { Name = "buttonApply", Text = "Apply", Dock = DockStyle.Right };
+            var buttonExport = new Button { Name = "buttonExport", Text = "Export", Dock = DockStyle.Right };
+            var buttonClose = new Button { Name = "buttonClose", Text = "Close", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
             buttonApply.Click += (s, e) => TaskDialog.Show(Text, ApplyChanges());
             buttonExport.Click += (s, e) => Export();
             var buttons = new Panel { Dock = DockStyle.Bottom, Height = 30 };
