@@ -129,7 +129,6 @@ public class FailureMessage
 
 public class FailureMessageAccessor : FailureMessage
 {
-    internal readonly List<FailureResolutionType> attempted = new List<FailureResolutionType>();
     internal FailureMessageAccessor(FailureMessage message) : base(message.GetFailureDefinitionId()) { }
 }
 
@@ -144,6 +143,6 @@ public class FailuresAccessor
     public IList<FailureMessageAccessor> GetFailureMessages() => messages.ToList();
     public string GetTransactionName() => transactionName;
 
-    /// The stand-in resolves no failure itself.
-    public List<FailureResolutionType> GetAttemptedResolutionTypes(FailureMessageAccessor failure) => failure.attempted.ToList();
+    /// The stand-in attempts no resolution of a failure itself, so none is listed.
+    public List<FailureResolutionType> GetAttemptedResolutionTypes(FailureMessageAccessor failure) => new List<FailureResolutionType>();
 }

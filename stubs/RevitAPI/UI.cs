@@ -158,7 +158,7 @@ public class RibbonPanel
     }
 }
 
-/// Raise runs the handler at once with the current UIApplication (the host has no idle loop).
+/// Raised events wait in a queue until the host runner is idle and answers them (RunRaised).
 public class ExternalEvent
 {
     static readonly Queue<ExternalEvent> raised = new Queue<ExternalEvent>();
