@@ -14,6 +14,7 @@
 using System;
 using System.Windows;
 using AlroVel.Common.Command;
+using AlroVel.Revit.SmartBrowser.LoggerUtilities;
 using AlroVel.SmartBrowser.BusinessLogic.SmartBrowserViewProviders;
 using AlroVel.SmartBrowser.UI.ViewModels.Browser;
 using AlroVel.SmartBrowser.UI.Views.FamiliesBrowses;
@@ -74,12 +75,13 @@ namespace AlroVel.SmartBrowser.Commands
                 var window = new Window { Content = smartBrowserMainView, Height = 420, Width = 600 };
                 window.ShowDialog();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                // A failure to build or show the browser is logged and reported to Revit as Failed.
+                LoggingUtilities.WriteToLogFile(e.Message);
+                result = Result.Failed;
             }
 
-            // Returns Succeeded even when an exception was caught, because the catch leaves result
-            // unchanged.
             return result;
         }
 

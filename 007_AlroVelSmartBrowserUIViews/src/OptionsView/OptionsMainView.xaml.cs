@@ -1,3 +1,4 @@
+using AlroVel.Revit.SmartBrowser.LoggerUtilities;
 using AlroVel.SmartBrowser.UI.ViewModels.OptionsViewModel;
 using AlroVel.SmartBrowser.UI.Views.OptionsView.CloudLibraryRepository;
 using AlroVel.SmartBrowser.UI.Views.OptionsView.CompanyLibraryRepository;
@@ -17,15 +18,16 @@ public partial class OptionsMainView : UserControl
 {
     public OptionsMainView()
     {
-        // Exceptions from loading the markup are caught and dropped. The view is still created,
-        // but its named panels may then be null.
+        // Exceptions from loading the markup are logged and passed on, so no half-built view
+        // is shown.
         try
         {
             InitializeComponent();
         } 
-        catch(Exception)
+        catch(Exception e)
         {
-
+            LoggingUtilities.WriteToLogFile(e.Message);
+            throw;
         }
     }
 

@@ -59,7 +59,7 @@ namespace AlroVel.ElementExtentions.StorageClasses.CNC.DataClasses
         public CncCommand Command
         {
             get { return command; }
-            set { command = value; }
+            set { command = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Command))); }
         }
 
 		/// <summary>
@@ -68,7 +68,7 @@ namespace AlroVel.ElementExtentions.StorageClasses.CNC.DataClasses
 		public string CommandCode
 		{
 			get { return commandCode; }
-			set { commandCode = value; }
+			set { commandCode = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(CommandCode))); }
 		}
 
 		/// <summary>
@@ -77,7 +77,7 @@ namespace AlroVel.ElementExtentions.StorageClasses.CNC.DataClasses
 		public double DimensionFromStartEnd
 		{
 			get { return dimensionFromStartEnd; }
-			set { dimensionFromStartEnd = value; }
+			set { dimensionFromStartEnd = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(DimensionFromStartEnd))); }
 		}
 
 		/// <summary>
@@ -86,7 +86,7 @@ namespace AlroVel.ElementExtentions.StorageClasses.CNC.DataClasses
 		public double CommandTolerance
 		{
 			get { return commandTolerance; }
-			set { commandTolerance = value; }
+			set { commandTolerance = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(CommandTolerance))); }
 		}
 
 		/// <summary>
@@ -95,7 +95,7 @@ namespace AlroVel.ElementExtentions.StorageClasses.CNC.DataClasses
 		public double CommandLength
 		{
 			get { return commandLength; }
-			set { commandLength = value; }
+			set { commandLength = value; PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(CommandLength))); }
 		}
 
 		#endregion
