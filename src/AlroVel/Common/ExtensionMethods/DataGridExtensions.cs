@@ -12,15 +12,15 @@ namespace AlroVel.Common.ExtensionMethods
         /// </summary>
         public static void SelectRowByKeyPress(this DataGrid dataGrid, Key key)
         {
-            var text = KeyText(key);
-            if (text == null || dataGrid.Columns.Count == 0)
+            var keyText = KeyText(key);
+            if (keyText == null || dataGrid.Columns.Count == 0)
                 return;
 
             var column = dataGrid.Columns[0];
             foreach (var item in dataGrid.Items)
             {
                 var cellText = CellText(column, item);
-                if (cellText != null && cellText.StartsWith(text, StringComparison.CurrentCultureIgnoreCase))
+                if (cellText != null && cellText.StartsWith(keyText, StringComparison.CurrentCultureIgnoreCase))
                 {
                     dataGrid.SelectedItem = item;
                     dataGrid.ScrollIntoView(item);

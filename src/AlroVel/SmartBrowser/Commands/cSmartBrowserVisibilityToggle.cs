@@ -49,9 +49,9 @@ namespace AlroVel.SmartBrowser.Commands
         /// Call this with the application's aggregator before the first toggle. Each call adds
         /// another LoginFailure subscription.
         /// </summary>
-        public static void SetEvent(IEventAggregator ev)
+        public static void SetEvent(IEventAggregator eventAggregator)
         {
-            _eventAggregator = ev;
+            _eventAggregator = eventAggregator;
             _eventAggregator.GetEvent<LoginFailureEvent>().Subscribe(LoginFailure);
         }
 

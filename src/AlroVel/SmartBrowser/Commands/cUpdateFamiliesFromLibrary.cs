@@ -81,12 +81,12 @@ namespace AlroVel.SmartBrowser.Commands
         {
             // Library locations come from settings, the standard XML config and the company XML
             // config. All three are combined with the cloud config into one configuration.
-            var starterBrowserLibraryLocationsFromSettingViewModelRepository = new BrowserLibraryLocationRepositoryFactory(Core.SmartBrowserVersion).Construct();
-            var starterBrowserLibrariesConfigurationXmlViewModelRepository = new LibrariesConfigFactory().Construct();
-            var starterBrowserCompanyLibrariesConfigurationXmlViewModelRepository = new CompanyLibrariesConfigFactory().Construct();
+            var libraryTypeRepository = new BrowserLibraryLocationRepositoryFactory(Core.SmartBrowserVersion).Construct();
+            var localRepository = new LibrariesConfigFactory().Construct();
+            var companyRepository = new CompanyLibrariesConfigFactory().Construct();
             // A cloud reader is attached only in the cloud edition, and it is limited to the
             // "favorites" workspace. Other editions pass null, so no cloud libraries are read.
-            var familiesCloudLibrariesConfigurationViewModelRepositoryFactory = new CloudLibrariesConfigFactory()
+            var cloudRepository = new CloudLibrariesConfigFactory()
                 .SetCloudReader(
                     Core.SmartBrowserVersion == SmartBrowserType.PelvitiaCloud ?
                     new CloudReader().SetWorkspaceIdsToFilter("favorites") :
@@ -95,10 +95,10 @@ namespace AlroVel.SmartBrowser.Commands
 
             var browserLibraresConfigurationProvider = new SmartBrowserLibraresConfigurationProvider(
                 Core.SmartBrowserVersion,
-                starterBrowserLibraryLocationsFromSettingViewModelRepository,
-                starterBrowserLibrariesConfigurationXmlViewModelRepository,
-                starterBrowserCompanyLibrariesConfigurationXmlViewModelRepository,
-                familiesCloudLibrariesConfigurationViewModelRepositoryFactory
+                libraryTypeRepository,
+                localRepository,
+                companyRepository,
+                cloudRepository
             );
             var browserLibrariesConfiguration = browserLibraresConfigurationProvider.Provide();
             var xmlLibrariesFactory = new FamiliesXmlLibraryRepositoryFactory();

@@ -44,10 +44,10 @@ public partial class SimpleSelectItemsMainWindow
         viewModel.CloseView(true);
     }
     
-    public void CloseView(bool b)
+    public void CloseView(bool result)
     {
         // Setting DialogResult throws unless the window was opened with ShowDialog.
-        DialogResult = b;
+        DialogResult = result;
         ((ViewModelBase)DataContext).Close -= CloseView;
         Close();
     }

@@ -86,7 +86,7 @@ namespace AlroVel.SmartBrowser.BusinessLogic.ModifyFamilies
                 { ColorUtils.GetColor(ThemeResourceKey.SecondaryMediumLow),ColorUtils.GetColor(ThemeResourceKey.GridViewSelectedCell)},
                 {ColorUtils.GetColor(ThemeResourceKey.SecondaryMedium), ColorUtils.GetColor(ThemeResourceKey.GridViewSelectedCellAlternating)}
             };
-            Transformation<System.Drawing.Color> t = new Transformation<System.Drawing.Color>()
+            Transformation<System.Drawing.Color> colorTransformation = new Transformation<System.Drawing.Color>()
             {
                 TransformationItems = colorDict
             };
@@ -113,7 +113,7 @@ namespace AlroVel.SmartBrowser.BusinessLogic.ModifyFamilies
                                 .IsEmpty ? dataGridViewColumn.DefaultCellStyle.BackColor : row.DefaultCellStyle.BackColor;
                             // The clone's colour is changed, so the original grid cell keeps its
                             // own style.
-                            clonedCell.Style.BackColor = t.Transform(formerColor);
+                            clonedCell.Style.BackColor = colorTransformation.Transform(formerColor);
                             dtr["dgvc_" + dataGridViewColumn.Name] = clonedCell;
                         }
                     }
@@ -148,11 +148,11 @@ namespace AlroVel.SmartBrowser.BusinessLogic.ModifyFamilies
                 {
                     try
                     {
-                        var ls = cell.OwningRow
+                        var familyParameters = cell.OwningRow
                             .Cells[SBGlobalConstants.ColumnName_AGAFamilyParameters].Value as List<ParameterData>;
-                        if (!Utilities.CollectionUtils.IsNullOrEmptyIList(ls))
+                        if (!Utilities.CollectionUtils.IsNullOrEmptyIList(familyParameters))
                         {
-                            parameterData = ls.Find(x => x.ParameterName == cell.OwningColumn.Name ||
+                            parameterData = familyParameters.Find(x => x.ParameterName == cell.OwningColumn.Name ||
                                       x.ParameterNameGuid == cell.OwningColumn.Name);
                         }
                     }

@@ -15,15 +15,15 @@ namespace AlroVel.SmartBrowser.UI.ViewModels.Browser
 
         public GraphicalAnalysisViewModel(IEnumerable<oFamily> families)
         {
-            var list = families.ToList();
-            FamiliesPerCategory = list
+            var familyList = families.ToList();
+            FamiliesPerCategory = familyList
                 .GroupBy(f => f.CategoryName ?? string.Empty)
-                .Select(g => new CategoryShare { CategoryName = g.Key, Count = g.Count(), Percent = 100.0 * g.Count() / list.Count })
+                .Select(g => new CategoryShare { CategoryName = g.Key, Count = g.Count(), Percent = 100.0 * g.Count() / familyList.Count })
                 .OrderByDescending(c => c.Count)
                 .ThenBy(c => c.CategoryName)
                 .ToList();
             // A family whose file is missing has no size and is left out.
-            LargestFamilies = list
+            LargestFamilies = familyList
                 .Where(f => !string.IsNullOrEmpty(f.Path) && File.Exists(f.Path))
                 .Select(f => new FamilySize { FamilyName = f.FamilyName, CategoryName = f.CategoryName, Bytes = new FileInfo(f.Path).Length })
                 .OrderByDescending(f => f.Bytes)

@@ -32,7 +32,7 @@ namespace AlroVel.SmartBrowser.UI.Views.FamiliesBrowses
             Loaded -= ViewLoaded;
         }
 
-        private void CloseView(bool closed)
+        private void CloseView(bool result)
         {
             Close();
         }

@@ -34,11 +34,11 @@ public partial class BrowserOptionsMainView
     ///
     /// Handle the Close event in the view-model to close the View Dialog
     ///
-    private void CloseView(bool b)
+    private void CloseView(bool result)
     {
         // Only valid while the window is shown with ShowDialog; otherwise WPF throws
         // InvalidOperationException.
-        DialogResult = b;
+        DialogResult = result;
         if (DataContext is ViewModelBase viewModel) viewModel.Close -= CloseView;
         // The view model is already unsubscribed here, so the Closed handler has nothing left to
         // do.

@@ -43,11 +43,11 @@ public partial class FullOptionsMainView
     ///
     /// Handle the Close event in the view-model to close the View Dialog
     ///
-    private void CloseView(bool b)
+    private void CloseView(bool result)
     {
         // Only valid while the window is shown with ShowDialog; otherwise WPF throws
         // InvalidOperationException.
-        DialogResult = b;
+        DialogResult = result;
         if (DataContext is ViewModelBase viewModel) viewModel.Close -= CloseView;
         Closed -= OptionsMainView_Closed;
         Close();
