@@ -23,13 +23,13 @@ public class FailureHandlingOptions
 public class Transaction : IDisposable
 {
     readonly Document document;
-    readonly string name;
     FailureHandlingOptions options = new FailureHandlingOptions();
     TransactionStatus status = TransactionStatus.Uninitialized;
     Action undo;
     internal readonly List<FailureMessage> failures = new List<FailureMessage>();
 
-    public Transaction(Document document, string name) { this.document = document; this.name = name; }
+    /// Revit's name for the transaction; the stand-in keeps no undo history that would show it.
+    public Transaction(Document document, string name) { this.document = document; }
 
     public FailureHandlingOptions GetFailureHandlingOptions() => options;
     public void SetFailureHandlingOptions(FailureHandlingOptions options) { this.options = options; }
@@ -48,7 +48,7 @@ public class Transaction : IDisposable
     public TransactionStatus Commit()
     {
         Ensure();
-        var result = failures.Count > 0 ? options.preprocessor?.PreprocessFailures(new FailuresAccessor(name, failures)) : null;
+        var result = failures.Count > 0 ? options.preprocessor?.PreprocessFailures(new FailuresAccessor(failures)) : null;
         if (result == FailureProcessingResult.ProceedWithRollBack)
             return RollBack();
         document.openTransaction = null;
@@ -134,14 +134,12 @@ public class FailureMessageAccessor : FailureMessage
 
 public class FailuresAccessor
 {
-    readonly string transactionName;
     readonly List<FailureMessageAccessor> messages;
 
-    internal FailuresAccessor(string transactionName, IEnumerable<FailureMessage> failures) =>
-        (this.transactionName, messages) = (transactionName, failures.Select(f => new FailureMessageAccessor(f)).ToList());
+    internal FailuresAccessor(IEnumerable<FailureMessage> failures) =>
+        messages = failures.Select(f => new FailureMessageAccessor(f)).ToList();
 
     public IList<FailureMessageAccessor> GetFailureMessages() => messages.ToList();
-    public string GetTransactionName() => transactionName;
 
     /// The stand-in attempts no resolution of a failure itself, so none is listed.
     public List<FailureResolutionType> GetAttemptedResolutionTypes(FailureMessageAccessor failure) => new List<FailureResolutionType>();

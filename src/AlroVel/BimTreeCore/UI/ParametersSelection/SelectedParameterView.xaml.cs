@@ -20,8 +20,7 @@ public partial class SelectedParameterView
     {
         try
         {
-            var dg = sender as DataGrid;
-            dg?.SelectRowByKeyPress(e.Key);
+            (sender as DataGrid)?.SelectRowByKeyPress(e.Key);
         }
         catch (Exception)
         {
@@ -31,8 +30,7 @@ public partial class SelectedParameterView
     {
         try
         {
-            var dg = sender as DataGrid;
-            dg?.SelectRowByKeyPress(e.Key);
+            (sender as DataGrid)?.SelectRowByKeyPress(e.Key);
         }
         catch (Exception)
         {

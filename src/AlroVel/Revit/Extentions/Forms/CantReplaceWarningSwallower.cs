@@ -12,7 +12,6 @@ public class CantReplaceWarningSwallower : IFailuresPreprocessor
 
 
         IList<FailureMessageAccessor> failList = failuresAccessor.GetFailureMessages();
-        string transactionName = failuresAccessor.GetTransactionName();
 
         foreach (FailureMessageAccessor fma in failList)
         {

@@ -59,13 +59,13 @@ namespace AlroVel.SmartBrowser.BusinessLogic.SmartBrowserViewModelsProviders
             {
                 // Cloud entries with no family locations are dropped from the stored list, so the
                 // cloud load below can supply its own copy under the same ID.
-                settings.AvailableLibraries.RemoveAll(w => (w.StorageType ==
-                    LibraryStorageType.SelveRelCloud && w.FamiliesLocations!.Count() == 0));
-                var bls = CloudRepository.Load();
+                settings.AvailableLibraries.RemoveAll(library => (library.StorageType ==
+                    LibraryStorageType.SelveRelCloud && library.FamiliesLocations!.Count() == 0));
+                var cloudConfiguration = CloudRepository.Load();
                 // Only cloud libraries whose ID is not already present are appended, so a stored
                 // entry wins over a cloud entry with the same ID.
-                settings.AvailableLibraries.AddRange(bls.AvailableLibraries
-                    .Where(w => !settings.AvailableLibraries.Select(s => s.ID).Contains(w.ID)));
+                settings.AvailableLibraries.AddRange(cloudConfiguration.AvailableLibraries
+                    .Where(library => !settings.AvailableLibraries.Select(s => s.ID).Contains(library.ID)));
             }
             return settings;
         }
@@ -105,8 +105,7 @@ namespace AlroVel.SmartBrowser.BusinessLogic.SmartBrowserViewModelsProviders
                         // libraries along with the new active ID.
                         var settings = Provide();
                         settings.ActiveLibraryID = lib.ID;
-                        var r = GetSettingsRepository();
-                        r.Save(settings);
+                        GetSettingsRepository().Save(settings);
                     }
                 }
             }

@@ -20,14 +20,14 @@ namespace AlroVel.SmartBrowser.UI.Views.OptionsView
             LibraryTreeViewModel viewModel = DataContext as LibraryTreeViewModel;
             switch (e.NewValue)
             {
-                case LibraryLocation _:
-                    viewModel!.SetActiveLibraryLocation((LibraryLocation)e.NewValue);
+                case LibraryLocation library:
+                    viewModel!.SetActiveLibraryLocation(library);
                     viewModel.OptionsMainVm.EnableOptionButton = viewModel.OptionsMainVm.CanManageLibrary();
                     viewModel.OptionsMainVm.EnableInformationButton = true;
                     viewModel.OptionsMainVm.IfNullEnableOptionButton = true;
                     // Company cloud libraries show the stop-sharing removal instead of local-list
                     // removal, so exactly one of the two stays visible.
-                    if (((LibraryLocation)e.NewValue).StorageType == LibraryStorageType.CompanyCloud)
+                    if (library.StorageType == LibraryStorageType.CompanyCloud)
                     {
                         viewModel.OptionsMainVm.RemoveLocalFromListVisibility = System.Windows.Visibility.Collapsed;
                         viewModel.OptionsMainVm.RemoveShareCloudVisibility = System.Windows.Visibility.Visible;

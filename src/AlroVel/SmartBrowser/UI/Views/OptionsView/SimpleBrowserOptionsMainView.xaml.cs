@@ -28,12 +28,12 @@ public partial class SimpleBrowserOptionsMainView : Window
         Loaded -= OptionsMainView_Loaded;
     }
 
-    private void CloseView(bool b)
+    private void CloseView(bool result)
     {
         // DialogResult can only be set when the window was shown with ShowDialog.
-        DialogResult = b;
+        DialogResult = result;
         if (DataContext is AlroVel.Wpf.Extensions.Base.ViewModelBase viewModel)
-            (viewModel as AlroVel.Wpf.Extensions.Base.ViewModelBase).Close -= CloseView;
+            viewModel.Close -= CloseView;
 
         // Closed is detached here because the view model handler is already unhooked above.
         Closed -= OptionsMainView_Closed;
@@ -43,6 +43,6 @@ public partial class SimpleBrowserOptionsMainView : Window
     void OptionsMainView_Closed(object sender, EventArgs e)
     {
         if (DataContext is AlroVel.Wpf.Extensions.Base.ViewModelBase viewModel)
-            (viewModel as AlroVel.Wpf.Extensions.Base.ViewModelBase).Close -= CloseView;
+            viewModel.Close -= CloseView;
     }
 }

@@ -4,7 +4,6 @@ using AlroVel.BimCore.Filtering.ParameterFilters;
 using AlroVel.CommonControls.Filtering.Implementations.Persistance;
 using AlroVel.Common.Filtering.Implementations;
 using AlroVel.Common.Filtering.Interfaces;
-using AlroVel.Repository.Data.Factory.Interfaces;
 
 namespace AlroVel.CommonControls.Filtering.Implementations.RecursiveFilter.Model
 {
@@ -23,15 +22,13 @@ namespace AlroVel.CommonControls.Filtering.Implementations.RecursiveFilter.Model
             {
                 // The passed-in composition is always replaced here, so the argument only reaches
                 // the recursive calls and is never used as the result.
-                filterComposition = ((IFactory<ICompositionFilter<TElement>,
-                    AlroVel.Common.Filtering.Model.FilterBooleanOperation>)new CompositionElementFilterFactory<TElement>())
-                    .Construct(model.BooleanOperation);
+                filterComposition = new CompositionElementFilterFactory<TElement>().Construct(model.BooleanOperation);
 
-                foreach (var p in model.Filters)
+                foreach (var persistedRule in model.Filters)
                 {
                     ParameterValueFilter<TElement, TParameter> filter =
                         PersitedFilterWithBooleanOperationManager<TElement, TParameter>.
-                        ConvertToParameterValueFilter(availableFilters, p);
+                        ConvertToParameterValueFilter(availableFilters, persistedRule);
                     if (filter is not null)
                     {
                         filterComposition.Filters.Add(filter);
@@ -46,8 +43,7 @@ namespace AlroVel.CommonControls.Filtering.Implementations.RecursiveFilter.Model
                     {
                         // An exception in a sub-set is caught inside that call and comes back as
                         // an EmptyFilter, which is still added to this level.
-                        var newFilter = ConstructRecursiveFilter(filterSet, availableFilters, filterComposition);
-                        filterComposition.Filters.Add(newFilter);
+                        filterComposition.Filters.Add(ConstructRecursiveFilter(filterSet, availableFilters, filterComposition));
                     }
                 }
             }
